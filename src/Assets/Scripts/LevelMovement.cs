@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class LevelMovement : MonoBehaviour
+{
+    public float moveSpeed = 6f;
+
+    private float deadZone = -20f;
+
+ 
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.position = transform.position + (Vector3.left * moveSpeed * Time.deltaTime);
+
+        if (transform.position.x <= deadZone)
+        {
+            Destroy(gameObject);
+        }
+    }
+}
