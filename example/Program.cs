@@ -30,6 +30,7 @@ public static class Program
     public static void Start()
     {
         SceneManager.AddScene("MainMenu", Scenes.BuildMainMenu);
+        SceneManager.AddScene("Game", Scenes.BuildGame);
         Application.Start("MainMenu");
         Application.Frame();
     }
@@ -53,26 +54,15 @@ public static class Program
                 Input.Release(Enum.Parse<KeyCode>(rest));
                 break;
             case "click":
-                Button button = OnScreen<Button>(rest);
-                if (button == null)
-                {
-                    output.WriteLine($"There is no button \"{rest}\" on screen.");
-                }
-                else
-                {
-                    button.onClick.Invoke(button);
-                }
+                Button button = OnScreen<Button>(rest, output);
+                button?.onClick.Invoke(button);
                 break;
             case "slide":
-                string name = rest.Substring(0, rest.LastIndexOf(' '));
-                Slider slider = OnScreen<Slider>(name);
-                if (slider == null)
+                int space = rest.LastIndexOf(' ');
+                Slider slider = OnScreen<Slider>(rest.Substring(0, space), output);
+                if (slider != null)
                 {
-                    output.WriteLine($"There is no slider \"{name}\" on screen.");
-                }
-                else
-                {
-                    slider.value = float.Parse(rest.Substring(name.Length + 1));
+                    slider.value = float.Parse(rest.Substring(space + 1));
                 }
                 break;
             case "show":
@@ -83,9 +73,14 @@ public static class Program
         }
     }
 
-    private static T OnScreen<T>(string name) where T : Component
+    private static T OnScreen<T>(string name, TextWriter output) where T : Component
     {
-        return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.name == name);
+        T found = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.name == name);
+        if (found == null)
+        {
+            output.WriteLine($"There is no {typeof(T).Name.ToLower()} \"{name}\" on screen.");
+        }
+        return found;
     }
 
     private static void Show(TextWriter output)

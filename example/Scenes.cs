@@ -45,6 +45,70 @@ internal static class Scenes
         Add<MusicPlayerScript>(Make("MusicPlayer"), "BGM", music);
     }
 
+    public static void BuildGame()
+    {
+        GameObject player = Make("Player", x: -5);
+        player.tag = "Player";
+        Rigidbody2D body = player.AddComponent<Rigidbody2D>();
+        body.gravityScale = 6;
+        Box(player, 1, 1, false);
+        GameObject feet = Make("Floor Detection", player, x: -5, y: -0.5f);
+        Box(feet, 0.8f, 0.2f, true);
+        FloorDetectionScript floor = feet.AddComponent<FloorDetectionScript>();
+        GameObject collector = Make("CoinCollector", player, x: -5);
+        Box(collector, 1, 1, true);
+        CoinCollectorScript coins = Add<CoinCollectorScript>(collector, "coinCollected", collector.AddComponent<AudioSource>());
+        PlayerScript playerScript = Add<PlayerScript>(player, "floorScript", floor, "rb", body,
+            "playerJump", player.AddComponent<AudioSource>(), "animator", player.AddComponent<Animator>());
+        Wire(floor, "playerScript", playerScript);
+
+        Moving(Make("Ground", y: -1), "Floor", 30, 1, false);
+        GameObject[] grounds = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            grounds[i] = Moving(GameObject.Prefab($"Ground {i + 1}"), "Floor", 3 + i, 0.5f, false);
+        }
+        GameObject coin = Moving(GameObject.Prefab("Coin"), "Coin", 0.5f, 0.5f, true);
+        coin.AddComponent<CoinCollectionScript>();
+        GameObject spawner = Make("GroundSpawner", x: 12);
+        GroundSpawnScript spawn = Add<GroundSpawnScript>(spawner, "GroundTypeOne", grounds[0], "GroundTypeTwo", grounds[1],
+            "GroundTypeThree", grounds[2], "Coin", coin);
+        GameObject particles = Make("Particle System");
+        particles.AddComponent<ParticleSystem>();
+
+        GameObject points = Make("Points");
+        GameObject gameOverScreen = Make("GameOverScreen", active: false);
+        Text scoreText = Make("Score Text", gameOverScreen).AddComponent<Text>();
+        Make("Record", gameOverScreen).AddComponent<Text>();
+        Add<GameOver>(gameOverScreen, "pointsText", scoreText);
+        GameObject logic = Make("GameLogic");
+        GameLogicScript logicScript = Add<GameLogicScript>(logic, "myText", points.AddComponent<Text>(), "Player", player,
+            "groundSpawner", spawner, "script", playerScript, "coinCollector", coins, "coinMoveScript", coin.GetComponent<LevelMovement>(),
+            "Ground1MoveScript", grounds[0].GetComponent<LevelMovement>(), "Ground2MoveScript", grounds[1].GetComponent<LevelMovement>(),
+            "Ground3MoveScript", grounds[2].GetComponent<LevelMovement>(), "ParticleSystem", particles.AddComponent<CoinParticleScript>(),
+            "bestScore", scoreText, "GameOverScreen", gameOverScreen, "Points", points, "playerDeath", logic.AddComponent<AudioSource>());
+        Wire(playerScript, "logicScript", logicScript);
+        Wire(spawn, "logicScript", logicScript);
+        Click(Make("Restart Button", gameOverScreen), logicScript.Restart);
+        Click(Make("Exit Button", gameOverScreen), logicScript.Exit);
+        Make("RecordKeeper").AddComponent<RecordKeeperScript>();
+
+        GameObject pauseButton = Make("Pause Button");
+        GameObject options = Make("Options", active: false);
+        PauseButtonScript pause = Add<PauseButtonScript>(pauseButton, "options", options, "gameLogicScript", logicScript, "playerRb", body);
+        Click(pauseButton, pause.OnPause);
+        Wire(playerScript, "pauseButtonScript", pause);
+        OptionsScript optionsScript = Add<OptionsScript>(options, "pauseButton", pauseButton, "pauseButtonScript", pause);
+        Volume(options);
+        Click(Make("Continue Button", options), optionsScript.Continue);
+        Click(Make("Main Menu Button", options), optionsScript.ToMainMenu);
+
+        GameObject camera = Make("Main Camera");
+        camera.transform.position = new Vector3(0, 0, -10);
+        Add<CameraScript>(camera, "player", player, "backgroundStars", Make("Stars"), "backgroundBack", Make("Back"),
+            "backgroundCloudsFar", Make("Clouds Far"), "backgroundCloudsClose", Make("Clouds Close"));
+    }
+
     private static GameObject Make(string name, GameObject parent = null, bool active = true, float x = 0, float y = 0)
     {
         GameObject gameObject = new GameObject(name);
@@ -74,6 +138,22 @@ internal static class Scenes
     private static void Click(GameObject gameObject, Action onClick)
     {
         gameObject.AddComponent<Button>().onClick.AddListener(button => onClick());
+    }
+
+    // A box that scrolls to the left: the ground, a platform or a coin.
+    private static GameObject Moving(GameObject gameObject, string tag, float width, float height, bool trigger)
+    {
+        gameObject.tag = tag;
+        Box(gameObject, width, height, trigger);
+        gameObject.AddComponent<LevelMovement>();
+        return gameObject;
+    }
+
+    private static void Box(GameObject gameObject, float width, float height, bool trigger)
+    {
+        Collider2D box = gameObject.AddComponent<Collider2D>();
+        box.size = new Vector2(width, height);
+        box.isTrigger = trigger;
     }
 
     // The volume controls of the menu's options and of the game's pause screen.

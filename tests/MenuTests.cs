@@ -37,15 +37,8 @@ public class MenuTests : Session
             Assert.False(OnScreen("WallpaperMode"));
             if (wallpaper == "GameplayMovingWallpaper")
             {
-                Transform clouds = GameObject.Find("Clouds Close").transform;
-                float last = clouds.position.x;
-                Do("frames 1");
-                while (clouds.position.x < last)
-                {
-                    last = clouds.position.x;
-                    Do("frames 1");
-                }
-                Assert.True(last < -17.5f && clouds.position.x == 0);
+                (float last, float back) = UntilItLoops("Clouds Close");
+                Assert.True(last < -17.5f && back == 0);
             }
             Do("press Escape", "frames 1", "release Escape");
             Assert.True(OnScreen("Options") && OnScreen("Background") && OnScreen("Square"));

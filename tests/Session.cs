@@ -34,6 +34,20 @@ public abstract class Session
         return GameObject.Find(name).GetComponent<Text>().text;
     }
 
+    // Runs frames while the object moves left; gives where it was last and where it came back to.
+    protected static (float Last, float Back) UntilItLoops(string name)
+    {
+        Transform transform = GameObject.Find(name).transform;
+        float last = transform.position.x;
+        Do("frames 1");
+        for (int frame = 0; frame < 60 * 30 && transform.position.x < last; frame++)
+        {
+            last = transform.position.x;
+            Do("frames 1");
+        }
+        return (last, transform.position.x);
+    }
+
     protected static AudioSource[] Themes()
     {
         return GameObject.FindGameObjectWithTag("MusicPlay").GetComponent<BackgroundMusicScript>().Themes;

@@ -17,8 +17,6 @@ namespace UnityEngine
         }
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     }
 
     public struct Vector3
@@ -120,7 +118,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
     }
@@ -128,7 +125,6 @@ namespace UnityEngine
 
 namespace Unity.VisualScripting
 {
-    [AttributeUsage(AttributeTargets.Field)]
     public class DoNotSerialize : Attribute
     {
     }
