@@ -90,7 +90,7 @@ namespace UnityEngine
                 {
                     Collider2D a = colliders[i];
                     Collider2D b = colliders[j];
-                    if ((a.isTrigger || b.isTrigger) && (HasBody(a.transform) || HasBody(b.transform)) && a.Overlaps(b))
+                    if ((a.isTrigger || b.isTrigger) && a.Overlaps(b) && (HasBody(a.transform) || HasBody(b.transform)))
                     {
                         now.Add((a, b));
                     }
