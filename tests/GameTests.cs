@@ -207,6 +207,7 @@ public class GameTests : Session
         Assert.Equal($"Your Score is: {score}", TextOf("Score Text"));
         Assert.Equal("New Record!", TextOf("Record"));
         Assert.False(OnScreen("Points") || OnScreen("GroundSpawner") || Themes()[1].isPlaying);
+        Assert.Single(Logic.backgroundMusic.GetComponents<BackgroundMusicScript>());
         Do("frames 120");
         Assert.Equal(score, Logic.Score);
 

@@ -8,6 +8,7 @@ public class GameControl : MonoBehaviour
 
     public void GameOverScreen()
     {
+        maxPoints = (int)GameObject.Find("GameLogic").GetComponent<GameLogicScript>().Score;
         GameOver.ScoreCount(maxPoints);
     }
 }

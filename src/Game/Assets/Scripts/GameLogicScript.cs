@@ -107,7 +107,7 @@ public class GameLogicScript : MonoBehaviour
         GameOverScreen.SetActive(true);
         Points.SetActive(false);
 
-        backgroundMusic = GameObject.FindGameObjectWithTag("MusicPlay").AddComponent<BackgroundMusicScript>();
+        backgroundMusic = GameObject.FindGameObjectWithTag("MusicPlay").GetComponent<BackgroundMusicScript>();
 
         backgroundMusic.Themes[1].Stop();
     }
