@@ -26,7 +26,7 @@ public class GameOver : MonoBehaviour
     }
     public void ScoreCount(int Score)
     {
-        this.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         pointsText.text = "Your Score is: " + Score.ToString();
 
        

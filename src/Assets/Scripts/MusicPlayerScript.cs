@@ -77,16 +77,12 @@ public class MusicPlayerScript : MonoBehaviour
     public void UpdateMusicVolume(float volume)
     {
         musicVolume = volume;
-        float number = 100 * volume;
-
-        MusicInt = (int)number;
+        MusicInt = (int)(100 * volume);
     }
 
     public void UpdateSFXVolume(float volume)
     {
         sfxVolume = volume;
-        float number = 100 * volume;
-
-        SFXInt = (int)number;
+        SFXInt = (int)(100 * volume);
     }
 }

@@ -29,7 +29,7 @@ public class PlayerScript : MonoBehaviour
         
         animator.SetFloat("Velocity", rb.velocity.y);
         
-        playerScore = (int)timeScore;
+        playerScore = timeScore;
 
 
         if (floorScript.isGrounded)
