@@ -28,10 +28,10 @@ public class GroundSpawnScript : MonoBehaviour
 
         if (logicScript.Timer == 0)
         {
-            int j = Random.Range(1, 4);
-            int i = Random.Range(1, 6);
+            int groundType = Random.Range(1, 4);
+            int coinRoll = Random.Range(1, 6);
 
-            switch (j)
+            switch (groundType)
             {
                 case 1:
                     Instantiate(GroundTypeOne, new Vector2(transform.position.x, randomHeight), Quaternion.identity);
@@ -46,7 +46,7 @@ public class GroundSpawnScript : MonoBehaviour
                     break;
             }
 
-            if (i == 5)
+            if (coinRoll == 5)
             {
                 Instantiate(Coin, new Vector2(transform.position.x, randomHeight + 1.2f), Quaternion.identity);
             }
