@@ -32,7 +32,7 @@ public class GameLogicScript : MonoBehaviour
 
     public float Score;
 
-    private float speedA;
+    private float extraSpeed;
 
 
     private void Update()
@@ -67,23 +67,23 @@ public class GameLogicScript : MonoBehaviour
 
 
 
-            if (Timer == 0 && speedA < 0.75f)
+            if (Timer == 0 && extraSpeed < 0.75f)
             {
-                speedA += 0.01f;
+                extraSpeed += 0.01f;
 
-                coinMoveScript.moveSpeed = 6 * (1 + speedA);
-                Ground1MoveScript.moveSpeed = 6 * (1 + speedA);
-                Ground2MoveScript.moveSpeed = 6 * (1 + speedA);
-                Ground3MoveScript.moveSpeed = 6 * (1 + speedA);
-                ParticleSystem.moveSpeed = 6 * (1 + speedA);
+                coinMoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                Ground1MoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                Ground2MoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                Ground3MoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                ParticleSystem.moveSpeed = 6 * (1 + extraSpeed);
             }
             else
             {
-                coinMoveScript.moveSpeed = 6 * (1 + speedA);
-                Ground1MoveScript.moveSpeed = 6 * (1 + speedA);
-                Ground2MoveScript.moveSpeed = 6 * (1 + speedA);
-                Ground3MoveScript.moveSpeed = 6 * (1 + speedA);
-                ParticleSystem.moveSpeed = 6 * (1 + speedA);
+                coinMoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                Ground1MoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                Ground2MoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                Ground3MoveScript.moveSpeed = 6 * (1 + extraSpeed);
+                ParticleSystem.moveSpeed = 6 * (1 + extraSpeed);
             }
         }
 
